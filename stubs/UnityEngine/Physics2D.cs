@@ -137,16 +137,24 @@ namespace UnityEngine
 				body.velocity += gravity * (body.gravityScale * deltaTime);
 				body.transform.position += (Vector3)(body.velocity * deltaTime);
 				var box = body.GetComponent<BoxCollider2D> ();
-				foreach (var wall in walls.Where (w => box != null && !box.isTrigger))
+				if (box == null || box.isTrigger)
+				{
+					continue;
+				}
+				foreach (var wall in walls)
 				{
 					var overlap = Overlap (box, wall);
 					var apart = body.transform.position - wall.transform.position;
-					if (overlap.x > Slop && overlap.y > Slop && overlap.x < overlap.y)
+					if (overlap.x <= Slop || overlap.y <= Slop)
+					{
+						continue;
+					}
+					if (overlap.x < overlap.y)
 					{
 						body.transform.position += new Vector3 (Math.Sign (apart.x) * overlap.x, 0f, 0f);
 						body.velocity.x = 0f;
 					}
-					else if (overlap.x > Slop && overlap.y > Slop)
+					else
 					{
 						body.transform.position += new Vector3 (0f, Math.Sign (apart.y) * overlap.y, 0f);
 						body.velocity.y = 0f;
