@@ -12,7 +12,7 @@ public class DestroyToSpawn : MonoBehaviour
 	
 	void OnDestroy ()
 	{
-		if (!blockDeathSpawns)
+		if (!blockDeathSpawns && gameObject.scene.isLoaded)
 		{
 			GameObject newObj = Object.Instantiate(prefabToSpawn);
 			newObj.transform.position = transform.position;

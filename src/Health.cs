@@ -14,7 +14,7 @@ public class Health : MonoBehaviour
 	Dictionary<string, bool> protectedTags = new Dictionary<string, bool> ();
 	
 	/// <summary>
-	/// A harmer may hurt this object at most once per frame; the list is emptied every Update.
+	/// A harmer may hurt this object at most once per physics step; the list is emptied every FixedUpdate.
 	/// </summary>
 	List<GameObject> recentHarmers = new List<GameObject> ();
 	
@@ -34,7 +34,7 @@ public class Health : MonoBehaviour
 		}
 	}
 	
-	void Update ()
+	void FixedUpdate ()
 	{
 		recentHarmers.Clear ();
 	}

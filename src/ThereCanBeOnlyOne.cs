@@ -30,8 +30,8 @@ public class ThereCanBeOnlyOne : MonoBehaviour {
 			}
 			else
 			{
-				// Destroys only this component, not its GameObject.
-				Destroy(this);
+				// Destroys this whole duplicate GameObject.
+				Destroy(gameObject);
 			}
 		}
 		else

@@ -83,9 +83,9 @@ public class PartsTests : World
 	}
 
 	[Fact]
-	public void ADestroyedObjectLeavesItsPrefabUntilTheApplicationQuits ()
+	public void ADestroyedObjectLeavesItsPrefabUnlessItsSceneUnloadsOrTheApplicationQuits ()
 	{
-		var bombs = new[] { new GameObject ("bomb"), new GameObject ("bomb") };
+		var bombs = new[] { new GameObject ("bomb"), new GameObject ("bomb"), new GameObject ("bomb") };
 		foreach (var bomb in bombs)
 		{
 			bomb.transform.position = new Vector3 (1f, 2f, 0f);
@@ -96,10 +96,15 @@ public class PartsTests : World
 		Run (1);
 		Assert.Equal (bombs[0].transform.position, Find ("smoke(Clone)").transform.position);
 		Assert.Equal (bombs[0].transform.rotation, Find ("smoke(Clone)").transform.rotation);
-		Engine.Quit ();
-		UnityEngine.Object.Destroy (bombs[1]);
+		UnityEngine.Object.DontDestroyOnLoad (bombs[2]);
+		Engine.AddScene (1, () => { });
+		SceneManager.LoadScene (1);
 		Run (1);
-		Assert.Single (Engine.objects, o => o.name == "smoke(Clone)");
+		Assert.Null (Find ("smoke(Clone)"));
+		Engine.Quit ();
+		UnityEngine.Object.Destroy (bombs[2]);
+		Run (1);
+		Assert.Null (Find ("smoke(Clone)"));
 	}
 
 	[Fact]
@@ -121,7 +126,7 @@ public class PartsTests : World
 	}
 
 	[Fact]
-	public void KeptObjectsSurviveALoadAndALaterOneOfAUuidLosesOnlyThatComponent ()
+	public void KeptObjectsSurviveALoadAndALaterOneOfAUuidIsDestroyed ()
 	{
 		Engine.AddScene (1, () => { });
 		var noise = new GameObject ("noise");
@@ -131,8 +136,8 @@ public class PartsTests : World
 		SceneManager.LoadScene (1);
 		Run (1);
 		Assert.DoesNotContain (noise, Engine.objects);
-		Assert.Contains (second, Engine.objects);
-		Assert.Null (second.GetComponent<ThereCanBeOnlyOne> ());
+		Assert.Contains (first.gameObject, Engine.objects);
+		Assert.DoesNotContain (second, Engine.objects);
 		Assert.Same (first, ThereCanBeOnlyOne.theOnes[""]);
 	}
 

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static Dictionary<string, bool> buttonsBefore = new Dictionary<string, bool> ();
 		internal static int activeScene;
 		internal static int sceneToLoad = -1;
+		internal static bool unloading;
 
 		public static void AddScene (int buildIndex, Action build)
 		{
@@ -36,7 +37,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Starts, Updates, the physics step, the end-of-frame destroys and scene loads, then the
+		/// Starts, FixedUpdates and Updates, the physics step, the end-of-frame destroys and scene loads, then the
 		/// cameras' effects.
 		/// </summary>
 		public static void RunFrame (float deltaTime)
@@ -51,6 +52,7 @@ namespace UnityEngine
 			}
 			foreach (var behaviour in behaviours.Where (b => b.gameObject.activeSelf))
 			{
+				Send (behaviour, "FixedUpdate");
 				Send (behaviour, "Update");
 			}
 			Physics2D.Step (deltaTime);
@@ -114,7 +116,9 @@ namespace UnityEngine
 					continue;
 				}
 				objects.Where (o => !IsKept (o)).ToList ().ForEach (Object.Destroy);
+				unloading = true;
 				Flush ();
+				unloading = false;
 				activeScene = index;
 				build ();
 			}
@@ -204,6 +208,7 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public int buildIndex;
+		public bool isLoaded;
 	}
 
 	/// <summary>
