@@ -36,8 +36,8 @@ public class TimedSpawner : MonoBehaviour {
 		// several.
 		if (timeSinceAct >= interval)
 		{
-			GameObject shit = (GameObject)Instantiate(spawnPrefab);
-			shit.transform.position = spawnTarget.position;
+			GameObject newObject = Instantiate(spawnPrefab);
+			newObject.transform.position = spawnTarget.position;
 		
 			// Keeps the overshoot, so with interval 1.5, reaching 1.6 leaves 0.1 toward the next
 			// spawn.
