@@ -144,11 +144,11 @@ namespace UnityEngine
 				foreach (var wall in walls)
 				{
 					var overlap = Overlap (box, wall);
-					var apart = body.transform.position - wall.transform.position;
 					if (overlap.x <= Slop || overlap.y <= Slop)
 					{
 						continue;
 					}
+					var apart = body.transform.position - wall.transform.position;
 					if (overlap.x < overlap.y)
 					{
 						body.transform.position += new Vector3 (Math.Sign (apart.x) * overlap.x, 0f, 0f);
