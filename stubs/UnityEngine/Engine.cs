@@ -224,7 +224,7 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene ()
 		{
-			return new Scene { buildIndex = Engine.activeScene };
+			return new Scene { buildIndex = Engine.activeScene, isLoaded = !Engine.unloading };
 		}
 	}
 }

@@ -61,7 +61,7 @@ namespace UnityEngine
 		internal bool kept;
 
 		public bool activeSelf { get; private set; } = true;
-		public SceneManagement.Scene scene => new SceneManagement.Scene { buildIndex = Engine.activeScene, isLoaded = !Engine.unloading };
+		public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene ();
 
 		public GameObject (string name = "") : this (name, true)
 		{
